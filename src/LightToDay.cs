@@ -21,5 +21,6 @@ public class LightToDay : MonoBehaviour
             // gives about 0.09.
             IntensityOfLight = 1/(TimeInGame - 12);
         }
+        gameObject.GetComponent<Light>().intensity = IntensityOfLight;
     }
 }

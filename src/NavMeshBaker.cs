@@ -7,6 +7,11 @@ public class NavMeshBaker : MonoBehaviour
     // Surfaces to bake.
     public GameObject[] StartSurfaces;
 
+    private void Start()
+    {
+        BakeTheNav(StartSurfaces);
+    }
+
     /// <summary>
     /// Every entry must carry a NavMeshSurface; each one is rebuilt in array order.
     /// </summary>
