@@ -18,7 +18,7 @@ public class CameraScript : MonoBehaviour
         Vector3 pos = transform.position;
 
         // Camera Zoom
-        pos.y -= Input.mouseScrollDelta.y * ScrollSensitivity * Time.deltaTime;
+        pos.y = Mathf.Max(pos.y - Input.mouseScrollDelta.y * ScrollSensitivity * Time.deltaTime, 1);
 
         // Arrow Directions
 

@@ -79,6 +79,12 @@ public class CarParkTests
         Engine.Step(0.5f);
         Assert.Equal(-10f, camera.transform.position.x, 3);
         Assert.Equal(-10f, camera.transform.position.z, 3);
+
+        // Scrolling far in stops above the ground, so the pan keeps its direction.
+        Input.heldButtons.Clear();
+        Input.mouseScrollDelta = new Vector2(0, 1000);
+        Engine.Step(0.5f);
+        Assert.True(camera.transform.position.y > 0);
     }
 
     [Fact]

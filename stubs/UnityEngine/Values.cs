@@ -32,6 +32,11 @@ namespace UnityEngine
 
     public class SpaceAttribute : System.Attribute { }
 
+    public static class Mathf
+    {
+        public static float Max(float a, float b) => System.Math.Max(a, b);
+    }
+
     public static class Time
     {
         public static float deltaTime { get; internal set; }
