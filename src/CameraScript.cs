@@ -72,8 +72,8 @@ public class CameraScript : MonoBehaviour
 
         // Drag speed also scales with height; it is negated so the ground appears to follow the
         // mouse.
-        Vector3 LadPerMove = new Vector3(mouse.x * -DragSensitivity * pos.y * Time.deltaTime, 0, mouse.y * -DragSensitivity * pos.y * Time.deltaTime);
+        Vector3 DragPerMove = new Vector3(mouse.x * -DragSensitivity * pos.y * Time.deltaTime, 0, mouse.y * -DragSensitivity * pos.y * Time.deltaTime);
 
-        transform.Translate(LadPerMove, Space.World);
+        transform.Translate(DragPerMove, Space.World);
     }
 }
