@@ -6,9 +6,9 @@ public class CameraScript : MonoBehaviour
     public float ScrollSensitivity;
     public float DragSensitivity;
     public float ArrowSensitivity;
-    // Origin
+    // Drag origin and arrow offset
     private Vector3 DragOrigin;
-    private Vector3 ArrowOrigin;
+    private Vector3 ArrowOffset;
 
     private void Update()
     {
@@ -27,29 +27,29 @@ public class CameraScript : MonoBehaviour
             // Arrow pan speed scales with camera height, so at y=50 with sensitivity 2 each held
             // frame moves 10 units; it is not multiplied by deltaTime, so the speed depends on
             // frame rate.
-            ArrowOrigin.x = -ArrowSensitivity * transform.position.y / 10;
+            ArrowOffset.x = -ArrowSensitivity * transform.position.y / 10;
         }
 
         else if(Input.GetKey(KeyCode.RightArrow)) // Right
         {
-            ArrowOrigin.x = ArrowSensitivity * transform.position.y / 10;
+            ArrowOffset.x = ArrowSensitivity * transform.position.y / 10;
         }
 
-        else { ArrowOrigin.x = 0; }
+        else { ArrowOffset.x = 0; }
 
         if (Input.GetKey(KeyCode.UpArrow)) // Up
         {
-            ArrowOrigin.z = ArrowSensitivity * transform.position.y / 10;
+            ArrowOffset.z = ArrowSensitivity * transform.position.y / 10;
         }
 
         else if (Input.GetKey(KeyCode.DownArrow)) // Down
         {
-            ArrowOrigin.z = -ArrowSensitivity * transform.position.y / 10;
+            ArrowOffset.z = -ArrowSensitivity * transform.position.y / 10;
         }
 
-        else { ArrowOrigin.z = 0; }
+        else { ArrowOffset.z = 0; }
 
-        transform.position = pos + ArrowOrigin;
+        transform.position = pos + ArrowOffset;
 
         // Drag
         if (Input.GetMouseButtonDown(0))
