@@ -11,12 +11,12 @@ public class PersonSpawner : MonoBehaviour
     {
         // The person uses the spawner's rotation; the car gives the position as 2.5 units off its
         // own z.
-        var SpawnedPerson1 = Instantiate(Person, new Vector3(x, y, z), transform.rotation);
+        var SpawnedPerson = Instantiate(Person, new Vector3(x, y, z), transform.rotation);
         // Randoms colour of the person
-        SpawnedPerson1.transform.Find("Body").gameObject.GetComponent<MeshRenderer>().material = Materials[Random.Range(0, Materials.Length)];
+        SpawnedPerson.transform.Find("Body").gameObject.GetComponent<MeshRenderer>().material = Materials[Random.Range(0, Materials.Length)];
         // Assigns their car.
-        SpawnedPerson1.GetComponent<PersonAI>().MyCar = MyCar;
-        // Assigns ur pekrsnon.
-        MyCar.GetComponent<CarAI>().MyPerson = SpawnedPerson1;
+        SpawnedPerson.GetComponent<PersonAI>().MyCar = MyCar;
+        // Assigns ur person.
+        MyCar.GetComponent<CarAI>().MyPerson = SpawnedPerson;
     }
 }
